@@ -145,9 +145,9 @@ namespace XmlBookReader
 									string align = string.Empty;
 									string valign = string.Empty;
 									if ( col.Attributes["align"] != null )
-										align = col.Attributes["align"].Value;
+										align = "align=\"" + col.Attributes["align"].Value + "\"";
 									if ( col.Attributes["valign"] != null )
-										valign = col.Attributes["valign"].Value;
+										valign = "valign=\"" + col.Attributes["valign"].Value + "\"";
 
 									// пробуем обработать объединение ячеек в нескольких строках
 									if ( col.Attributes["morerows"] != null )
