@@ -16,9 +16,14 @@ namespace XmlBookReader.Tests
         const string Physics = "OpenFile5";
         readonly string bookKey = "Software\\XmlBookReader\\" + Path.GetFileName(XmlBookConfig.DataFiles[5]);
         readonly Reader form = new Reader();
+        readonly Timer guard = new Timer();
 
         public JobTests()
         {
+            // a dialog that no test answers would hang the run: close it, and the test fails instead
+            guard.Interval = 5000;
+            guard.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.Close(); };
+            guard.Start();
             form.ClientSize = new System.Drawing.Size(420, 100);
             form.Show();
             Application.DoEvents();
@@ -26,6 +31,7 @@ namespace XmlBookReader.Tests
 
         public void Dispose()
         {
+            guard.Dispose();
             if (!form.IsDisposed)
                 form.Close();
             Registry.LocalMachine.DeleteSubKeyTree(bookKey, false);
@@ -76,6 +82,19 @@ namespace XmlBookReader.Tests
         void AnswerMessageBox()
         {
             Answer(f => f.GetType().Name == "MessageBoxForm", f => { message = (string)Get(f, "msgbox_text"); f.Close(); });
+        }
+
+        void Search(string text, bool wholeWord = false, bool matchCase = false)
+        {
+            Answer(f => f is SearchForm, f =>
+            {
+                SearchForm sf = (SearchForm)f;
+                sf.textBox1.Text = text;
+                sf.checkBox1.Checked = wholeWord;
+                sf.checkBox2.Checked = matchCase;
+                ((Button)sf.AcceptButton).PerformClick();
+            });
+            Click("знайтиToolStripMenuItem1");
         }
 
         void SaveBookmarkValue(double scroll, string name)
@@ -219,11 +238,11 @@ namespace XmlBookReader.Tests
         {
             Navigate(Physics);
             ToolStripMenuItem next = Ctl<ToolStripMenuItem>("знайтиДалiToolStripMenuItem");
-            Answer(f => f is SearchForm, f => { ((SearchForm)f).textBox1.Text = "пропорційн"; ((Button)f.AcceptButton).PerformClick(); });
-            Click("знайтиToolStripMenuItem1");
+            Search("пропорційн", true, true);
             int first = Page.IndexOf("пропорційн");
 
             Assert.True(next.Enabled);
+            Assert.Equal(6, Get(form, "SearchFlags"));
             Assert.Equal(first + 1, Get(form, "SearchPos"));
             next.PerformClick();
             Assert.True(next.Enabled);
@@ -235,8 +254,7 @@ namespace XmlBookReader.Tests
         {
             Navigate(Physics);
             ToolStripMenuItem next = Ctl<ToolStripMenuItem>("знайтиДалiToolStripMenuItem");
-            Answer(f => f is SearchForm, f => { ((SearchForm)f).textBox1.Text = "Ньютона"; ((Button)f.AcceptButton).PerformClick(); });
-            Click("знайтиToolStripMenuItem1");
+            Search("Ньютона");
             Assert.True(next.Enabled);
 
             AnswerMessageBox();
@@ -244,10 +262,9 @@ namespace XmlBookReader.Tests
             Assert.Equal("Текст не знайдено.", message);
             Assert.False(next.Enabled);
 
-            Answer(f => f is SearchForm, f => { ((SearchForm)f).textBox1.Text = "квант"; ((Button)f.AcceptButton).PerformClick(); });
             message = null;
             AnswerMessageBox();
-            Click("знайтиToolStripMenuItem1");
+            Search("квант");
             Assert.Equal("Текст не знайдено.", message);
             Assert.False(next.Enabled);
         }
