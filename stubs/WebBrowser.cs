@@ -80,6 +80,8 @@ namespace System.Windows.Forms
             int linkStart = 0;
             string href = null;
             int last = 0;
+            int width = Math.Max(ClientSize.Width - SystemInformation.VerticalScrollBarWidth - 8, 100);
+            using (Graphics g = CreateGraphics())
             foreach (Match tag in Regex.Matches(html + "<br>", "<(/?)(\\w+)([^>]*)>"))
             {
                 string chunk = Regex.Replace(WebUtility.HtmlDecode(html.Substring(last, tag.Index - last)), "\\s+", " ");
@@ -105,9 +107,7 @@ namespace System.Windows.Forms
                 {
                     LinkLabel label = new LinkLabel();
                     label.Text = line.ToString();
-                    int width = Math.Max(ClientSize.Width - SystemInformation.VerticalScrollBarWidth - 8, 100);
-                    using (Graphics g = CreateGraphics())
-                        label.Bounds = new Rectangle(4, height, width, (int)Math.Ceiling(g.MeasureString(label.Text, label.Font, width).Height) + 2);
+                    label.Bounds = new Rectangle(4, height, width, (int)Math.Ceiling(g.MeasureString(label.Text, label.Font, width).Height) + 2);
                     label.Links.Clear();
                     foreach (LinkLabel.Link link in links)
                         label.Links.Add(link.Start, link.Length, link.LinkData);
