@@ -34,6 +34,12 @@ namespace System.Windows.Forms
                 Navigating(this, e);
             if (e.Cancel || !File.Exists(uri.LocalPath))
                 return;
+            // as in the real control, the page loads after Navigate has returned
+            BeginInvoke(new Action<Uri>(Complete), uri);
+        }
+
+        private void Complete(Uri uri)
+        {
             page = uri;
             Document = new HtmlDocument(this);
             Load(null);

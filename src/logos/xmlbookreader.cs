@@ -154,7 +154,8 @@ namespace XmlBookReader
             sw.Write(htm);
             sw.Close();
             webBrowser1.Navigate(WorkingFile + ".htm");
-            webBrowser1.Document.Encoding = "utf-8";
+            if (webBrowser1.Document != null)
+                webBrowser1.Document.Encoding = "utf-8";
             lstContent.Items.Clear();
             lstBookmarks.Items.Clear();
         }

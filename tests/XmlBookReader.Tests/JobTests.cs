@@ -57,6 +57,7 @@ namespace XmlBookReader.Tests
         {
             object browser = Ctl<object>("webBrowser1");
             browser.GetType().GetMethod("Navigate").Invoke(browser, new object[] { url });
+            Application.DoEvents();
         }
 
         void Click(string item) { Ctl<ToolStripMenuItem>(item).PerformClick(); }
@@ -139,12 +140,15 @@ namespace XmlBookReader.Tests
             ListBox contents = Ctl<ListBox>("lstContent");
 
             contents.SelectedIndex = 3;
+            Application.DoEvents();
             Assert.True(ScrollTop > 0);
             Assert.Equal(-1, contents.SelectedIndex);
             contents.SelectedIndex = 1;
+            Application.DoEvents();
             Assert.Equal(0, ScrollTop);
 
             contents.SelectedIndex = 0;
+            Application.DoEvents();
             AssertSubjectPage();
         }
 
@@ -154,6 +158,7 @@ namespace XmlBookReader.Tests
             SaveBookmarkValue(0.5, "Середина");
             Navigate(Physics);
             Click("вНачалоToolStripMenuItem");
+            Application.DoEvents();
 
             AssertSubjectPage();
             Assert.Empty(Ctl<ListBox>("lstContent").Items);
