@@ -31,7 +31,7 @@ namespace XmlBookReader
             RegistryKey rk;
             try
             {
-                rk = Registry.LocalMachine.OpenSubKey("Software\\XmlBookReader");
+                rk = Registry.CurrentUser.OpenSubKey("Software\\XmlBookReader");
                 FontName = rk.GetValue("FontName", "Times New Roman").ToString();
                 FontSize = rk.GetValue("FontSize", "8").ToString();
                 FontColor = rk.GetValue("FontColor", "Black").ToString();
@@ -57,7 +57,7 @@ namespace XmlBookReader
 
         public void SaveSettings()
         {
-            RegistryKey rk = Registry.LocalMachine.CreateSubKey("Software\\XmlBookReader");
+            RegistryKey rk = Registry.CurrentUser.CreateSubKey("Software\\XmlBookReader");
             rk.SetValue("FontName", this.FontName, RegistryValueKind.String);
             rk.SetValue("FontSize", this.FontSize, RegistryValueKind.String);
             rk.SetValue("FontColor", this.FontColor, RegistryValueKind.String);
@@ -87,7 +87,7 @@ namespace XmlBookReader
 
         private void RefreshBookmarks()
         {
-            RegistryKey rk = Registry.LocalMachine.OpenSubKey("Software\\XmlBookReader\\" + FileName);
+            RegistryKey rk = Registry.CurrentUser.OpenSubKey("Software\\XmlBookReader\\" + FileName);
             if (rk == null)
                 return;
 
@@ -105,14 +105,14 @@ namespace XmlBookReader
 
         private void SaveBookmark(Bookmark BM)
         {
-            RegistryKey rk = Registry.LocalMachine.CreateSubKey("Software\\XmlBookReader\\" + FileName);
+            RegistryKey rk = Registry.CurrentUser.CreateSubKey("Software\\XmlBookReader\\" + FileName);
             rk.SetValue(BM.Scroll.ToString(), BM.BookmarkName);
             RefreshBookmarks();            
         }
 
         private void DeleteBookmark(Bookmark BM)
         {
-            RegistryKey rk = Registry.LocalMachine.CreateSubKey("Software\\XmlBookReader\\" + FileName);
+            RegistryKey rk = Registry.CurrentUser.CreateSubKey("Software\\XmlBookReader\\" + FileName);
             if (rk == null)
                 return;
             rk.DeleteValue(BM.Scroll.ToString());

@@ -34,7 +34,7 @@ namespace XmlBookReader.Tests
             guard.Dispose();
             if (!form.IsDisposed)
                 form.Close();
-            Registry.LocalMachine.DeleteSubKeyTree(bookKey, false);
+            Registry.CurrentUser.DeleteSubKeyTree(bookKey, false);
         }
 
         static object Get(object o, string name)
@@ -100,7 +100,7 @@ namespace XmlBookReader.Tests
 
         void SaveBookmarkValue(double scroll, string name)
         {
-            using (RegistryKey rk = Registry.LocalMachine.CreateSubKey(bookKey))
+            using (RegistryKey rk = Registry.CurrentUser.CreateSubKey(bookKey))
                 rk.SetValue(scroll.ToString(), name);
         }
 
@@ -174,7 +174,7 @@ namespace XmlBookReader.Tests
             Answer(f => f is InputDialog, f => { ((InputDialog)f).textBox1.Text = "Ом"; ((Button)f.AcceptButton).PerformClick(); });
             Click("закладкиToolStripMenuItem");
 
-            using (RegistryKey rk = Registry.LocalMachine.OpenSubKey(bookKey))
+            using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(bookKey))
                 Assert.Equal("Ом", rk.GetValue(scroll.ToString()));
             Bookmark bm = Ctl<ListBox>("lstBookmarks").Items.Cast<Bookmark>().Single();
             Assert.Equal("Ом", bm.BookmarkName);
@@ -201,7 +201,7 @@ namespace XmlBookReader.Tests
             Ctl<CheckBox>("checkBox1").Checked = true;
             Ctl<ListBox>("lstBookmarks").SelectedIndex = 0;
 
-            using (RegistryKey rk = Registry.LocalMachine.OpenSubKey(bookKey))
+            using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(bookKey))
                 Assert.Empty(rk.GetValueNames());
             Assert.Empty(Ctl<ListBox>("lstBookmarks").Items);
             Assert.False(Ctl<CheckBox>("checkBox1").Checked);
@@ -212,7 +212,7 @@ namespace XmlBookReader.Tests
         {
             string[] names = { "FontName", "FontSize", "FontColor" };
             object[] old;
-            using (RegistryKey rk = Registry.LocalMachine.CreateSubKey("Software\\XmlBookReader"))
+            using (RegistryKey rk = Registry.CurrentUser.CreateSubKey("Software\\XmlBookReader"))
                 old = names.Select(n => rk.GetValue(n)).ToArray();
             try
             {
@@ -229,7 +229,7 @@ namespace XmlBookReader.Tests
             }
             finally
             {
-                using (RegistryKey rk = Registry.LocalMachine.CreateSubKey("Software\\XmlBookReader"))
+                using (RegistryKey rk = Registry.CurrentUser.CreateSubKey("Software\\XmlBookReader"))
                     for (int i = 0; i < names.Length; i++)
                         if (old[i] == null)
                             rk.DeleteValue(names[i]);
