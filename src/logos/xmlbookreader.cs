@@ -22,6 +22,7 @@ namespace XmlBookReader
         private string SearchString = String.Empty;
         private int SearchPos = 0;
         private int SearchFlags = 0;
+        private StringComparison SearchComparison = StringComparison.CurrentCulture;
         private string SearchScript = "function TextRangeSelect(ss, start, flags) {" +
                                      "\tvar r = document.body.createTextRange(); r.moveStart(\"character\", start); r.findText(ss, 0, flags); r.select(); }";
         private XmlBookParser Parser = new XmlBookParser();
@@ -371,12 +372,13 @@ namespace XmlBookReader
                     SearchFlags += 2;
                 if (sf.checkBox2.Checked)
                     SearchFlags += 4;
+                SearchComparison = sf.checkBox2.Checked ? StringComparison.CurrentCulture : StringComparison.CurrentCultureIgnoreCase;
 
                 SearchString = sf.textBox1.Text;
-                if (webBrowser1.Document.Body.InnerText.IndexOf(SearchString) >= 0)
+                if (webBrowser1.Document.Body.InnerText.IndexOf(SearchString, SearchComparison) >= 0)
                 {
                     webBrowser1.Document.InvokeScript("TextRangeSelect", new object[] { SearchString, 0, SearchFlags });
-                    SearchPos = webBrowser1.Document.Body.InnerText.IndexOf(SearchString) + 1;
+                    SearchPos = webBrowser1.Document.Body.InnerText.IndexOf(SearchString, SearchComparison) + 1;
                     знайтиДалiToolStripMenuItem.Enabled = true;
                 }
                 else
@@ -389,10 +391,10 @@ namespace XmlBookReader
 
         private void знайтиДалiToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (webBrowser1.Document.Body.InnerText.IndexOf(SearchString, SearchPos) >= SearchPos)
+            if (webBrowser1.Document.Body.InnerText.IndexOf(SearchString, SearchPos, SearchComparison) >= SearchPos)
             {
                 webBrowser1.Document.InvokeScript("TextRangeSelect", new object[] { SearchString, SearchPos, SearchFlags });
-                SearchPos = webBrowser1.Document.Body.InnerText.IndexOf(SearchString, SearchPos) + 1;
+                SearchPos = webBrowser1.Document.Body.InnerText.IndexOf(SearchString, SearchPos, SearchComparison) + 1;
                 знайтиДалiToolStripMenuItem.Enabled = true;
             }
             else

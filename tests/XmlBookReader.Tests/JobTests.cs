@@ -252,6 +252,10 @@ namespace XmlBookReader.Tests
             next.PerformClick();
             Assert.True(next.Enabled);
             Assert.Equal(Page.IndexOf("пропорційн", first + 1) + 1, Get(form, "SearchPos"));
+
+            Search("ПРОПОРЦІЙН");
+            Assert.True(next.Enabled);
+            Assert.Equal(first + 1, Get(form, "SearchPos"));
         }
 
         [Fact]
@@ -259,7 +263,7 @@ namespace XmlBookReader.Tests
         {
             Navigate(Physics);
             ToolStripMenuItem next = Ctl<ToolStripMenuItem>("знайтиДалiToolStripMenuItem");
-            Search("Ньютона");
+            Search("Ома");
             Assert.True(next.Enabled);
 
             AnswerMessageBox();
@@ -272,6 +276,11 @@ namespace XmlBookReader.Tests
             Search("квант");
             Assert.Equal("Текст не знайдено.", message);
             Assert.False(next.Enabled);
+
+            message = null;
+            AnswerMessageBox();
+            Search("ПРОПОРЦІЙН", false, true);
+            Assert.Equal("Текст не знайдено.", message);
         }
 
         [Fact]
