@@ -22,7 +22,10 @@ namespace XmlBookReader
         private string SearchString = String.Empty;
         private int SearchPos = 0;
         private int SearchFlags = 0;
-        private StringComparison SearchComparison = StringComparison.CurrentCulture;
+        private StringComparison SearchComparison
+        {
+            get { return (SearchFlags & 4) != 0 ? StringComparison.CurrentCulture : StringComparison.CurrentCultureIgnoreCase; }
+        }
         private string SearchScript = "function TextRangeSelect(ss, start, flags) {" +
                                      "\tvar r = document.body.createTextRange(); r.moveStart(\"character\", start); r.findText(ss, 0, flags); r.select(); }";
         private XmlBookParser Parser = new XmlBookParser();
@@ -372,7 +375,6 @@ namespace XmlBookReader
                     SearchFlags += 2;
                 if (sf.checkBox2.Checked)
                     SearchFlags += 4;
-                SearchComparison = sf.checkBox2.Checked ? StringComparison.CurrentCulture : StringComparison.CurrentCultureIgnoreCase;
 
                 SearchString = sf.textBox1.Text;
                 if (webBrowser1.Document.Body.InnerText.IndexOf(SearchString, SearchComparison) >= 0)
