@@ -419,8 +419,7 @@ namespace XmlBookReader
 
 		private static string ReplaceMatch(Match m)
         {
-			string matchString = m.Groups[1].Value;
-			return matchString.ToUpper();
+			return m.Groups[1].Value.ToUpper();
         }
 
 		public static string HeaderToLower1(string cap)
@@ -429,12 +428,11 @@ namespace XmlBookReader
 			return cap.Substring(0, 1).ToUpper() + (cap.Length > 1 ? cap.Substring(1) : "");
 		}
 
-		public static string HeaderToLower(string st0)
+		public static string HeaderToLower(string header)
         {
-			var m = st0;
-			if (m.Length < 2)
-				return m;
-			string[] words = m.Split(' ');
+			if (header.Length < 2)
+				return header;
+			string[] words = header.Split(' ');
 			SortedList<string, string> final = new SortedList<string, string>(); // слово и его вариант в строчных буквах
 			foreach (var word in words)
 			{
@@ -456,15 +454,14 @@ namespace XmlBookReader
 
 			
 
-			var res = st0;
+			var res = header;
             foreach (var kvp in final)
 			{
 				res = res.Replace(kvp.Key, kvp.Value);
 			}
 
 			//после точки и в начале строки - заглавная буква
-			MatchEvaluator Lower = new MatchEvaluator(ReplaceMatch);
-			res = Regex.Replace(res, @"(?<=\.\s+)(\w)", Lower);
+			res = Regex.Replace(res, @"(?<=\.\s+)(\w)", ReplaceMatch);
 			res = res.Substring(0, 1).ToUpper() + (res.Length > 1 ? res.Substring(1) : "");
 
 			return res;
