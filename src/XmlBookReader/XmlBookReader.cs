@@ -52,8 +52,7 @@ namespace XmlBookReader
             string Css;
             
             Css = ".default { color: " + FontColor + ";font: " + FontSize + "pt \"" + FontName + "\";}";
-            string shop = new EmbeddedResource.EmbeddedResourceTextReader().GetFromResources("css.txt");
-            Css += shop;
+            Css += new EmbeddedResource.EmbeddedResourceTextReader().GetFromResources("css.txt");
             sw.Write(Css);
             sw.Close();
             webBrowser1.Refresh();
