@@ -437,7 +437,7 @@ namespace XmlBookReader
             this.вНачалоToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.закладкиToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.настройкиToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.файлToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.вихідToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.знайтиToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.знайтиToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.знайтиДалiToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -579,7 +579,7 @@ namespace XmlBookReader
             this.закладкиToolStripMenuItem,
             this.настройкиToolStripMenuItem,
             this.знайтиToolStripMenuItem,
-            this.файлToolStripMenuItem});
+            this.вихідToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new System.Drawing.Size(870, 24);
@@ -608,12 +608,12 @@ namespace XmlBookReader
             this.настройкиToolStripMenuItem.Text = "Шрифт";
             this.настройкиToolStripMenuItem.Click += new System.EventHandler(this.настройкиШрифтаToolStripMenuItem_Click);
             // 
-            // файлToolStripMenuItem
+            // вихідToolStripMenuItem
             // 
-            this.файлToolStripMenuItem.Name = "файлToolStripMenuItem";
-            this.файлToolStripMenuItem.Size = new System.Drawing.Size(46, 20);
-            this.файлToolStripMenuItem.Text = "Вихід";
-            this.файлToolStripMenuItem.Click += new System.EventHandler(this.выходToolStripMenuItem_Click);
+            this.вихідToolStripMenuItem.Name = "вихідToolStripMenuItem";
+            this.вихідToolStripMenuItem.Size = new System.Drawing.Size(46, 20);
+            this.вихідToolStripMenuItem.Text = "Вихід";
+            this.вихідToolStripMenuItem.Click += new System.EventHandler(this.выходToolStripMenuItem_Click);
             // 
             // знайтиToolStripMenuItem
             // 
@@ -724,7 +724,7 @@ namespace XmlBookReader
         private System.Windows.Forms.WebBrowser webBrowser1;
         private System.Windows.Forms.ListBox lstContent;
         private System.Windows.Forms.MenuStrip menuStrip1;
-        private System.Windows.Forms.ToolStripMenuItem файлToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem вихідToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem настройкиToolStripMenuItem;
         private System.Windows.Forms.ListBox lstBookmarks;
         private System.Windows.Forms.ToolStripMenuItem закладкиToolStripMenuItem;

@@ -313,7 +313,7 @@ namespace XmlBookReader.Tests
         [Fact]
         public void ExitClosesTheWindow()
         {
-            Click("файлToolStripMenuItem");
+            Click("вихідToolStripMenuItem");
             Assert.True(form.IsDisposed);
         }
     }
