@@ -281,7 +281,7 @@ namespace XmlBookReader
 
         }
 
-        private void chkFix1_CheckedChanged(object sender, EventArgs e)
+        private void chkFix_CheckedChanged(object sender, EventArgs e)
         {
             CheckBox chkChecked = (CheckBox)sender;
             bool chk = chkChecked.Checked;
@@ -505,7 +505,7 @@ namespace XmlBookReader
             this.chkFix3.TabIndex = 1;
             this.chkFix3.Text = "Закріпити";
             this.chkFix3.UseVisualStyleBackColor = true;
-            this.chkFix3.CheckedChanged += new System.EventHandler(this.chkFix1_CheckedChanged);
+            this.chkFix3.CheckedChanged += new System.EventHandler(this.chkFix_CheckedChanged);
             // 
             // tabPage2
             // 
@@ -543,7 +543,7 @@ namespace XmlBookReader
             this.chkFix2.TabIndex = 2;
             this.chkFix2.Text = "Закріпити";
             this.chkFix2.UseVisualStyleBackColor = false;
-            this.chkFix2.CheckedChanged += new System.EventHandler(this.chkFix1_CheckedChanged);
+            this.chkFix2.CheckedChanged += new System.EventHandler(this.chkFix_CheckedChanged);
             // 
             // checkBox1
             // 
