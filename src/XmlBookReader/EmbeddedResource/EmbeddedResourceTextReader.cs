@@ -25,11 +25,11 @@ namespace EmbeddedResource
 		internal string GetFromResources(string resourceName)
 		{
 			Assembly asm = this.GetType().Assembly;
-			using ( Stream reader = asm.GetManifestResourceStream("BookReader." + resourceName) )
+			using ( Stream stream = asm.GetManifestResourceStream("BookReader." + resourceName) )
 			{
 				try
 				{
-					using ( StreamReader sr = new StreamReader(reader) )
+					using ( StreamReader sr = new StreamReader(stream) )
 					{
 						return sr.ReadToEnd();
 					}
